@@ -1,0 +1,99 @@
+using System;
+using System.Data.OleDb;
+using IBM.Data.DB2.iSeries;
+using System.Data;
+using System.Runtime.CompilerServices;
+
+namespace Gartania
+{
+    /// <summary>
+    /// Host calls that read a data area through a SQL statement on their own connection.
+    /// </summary>
+    public class PGMCALL
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string openiconnection(string systemi, string iuser, string ipassw)
+        {
+            string result;
+            try
+            {
+                // Credentials are interpolated unescaped, so a value containing ';' changes the
+                // connection string.
+                var str = $"Pooling=true;Connection Timeout=0;QTimeout=-1;DataSource={systemi};UserID={iuser}; Password={ipassw};Prefetch=true;ReadOnly=True";
+                connection = new IBM.Data.DB2.iSeries.iDB2Connection(str);
+                connection.Open();
+                result = "Ok";
+            }
+            catch (Exception ex)
+            {
+                result = ex.Message;
+            }
+            return result;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string RetrieveDataArea(string systemi, string lib, string dtaara, string iuser, string ipassw, string clpgm, string inhalt)
+        {
+            string result;
+            try
+            {
+                // An empty or blank password is replaced with a fixed default before connecting.
+                if (ipassw.Trim().Length == 0)
+                {
+                    ipassw = "DEFAULT_PASSWORD_PLACEHOLDER";
+                }
+                var str = $"ReadOnly System={systemi};Naming=system;";
+                if (iuser != "QUSER")
+                {
+                    str += "Pooling=true;Connection Timeout=0;QTimeout=-1";
+                    str += $";User ID={iuser}";
+                    str += $";Password={ipassw}";
+                }
+                connection = new IBM.Data.DB2.iSeries.iDB2Connection(str);
+                connection.Open();
+                try
+                {
+                    // clpgm is run as the SQL text; its result must have at least three columns,
+                    // with the content in the third.
+                    var iDB2Command = new IBM.Data.DB2.iSeries.iDB2Command(clpgm, connection);
+                    IDataReader dataReader = iDB2Command.ExecuteReader();
+                    // The first row is assumed to exist; with no row, IsDBNull throws and the
+                    // message is returned as the result.
+                    dataReader.Read();
+                    if (!dataReader.IsDBNull(2))
+                    {
+                        inhalt = dataReader.GetString(2);
+                    }
+                    else
+                    {
+                        inhalt = "";
+                    }
+                    dataReader.Close();
+                    iDB2Command.Dispose();
+                    // The returned string is either the data area content or an exception message;
+                    // callers cannot tell which.
+                    result = inhalt;
+                }
+                catch (Exception ex)
+                {
+                    result = ex.Message;
+                }
+                // Skipped if Open failed; the outer catch then reports the error.
+                connection.Close();
+            }
+            catch (Exception ex)
+            {
+                result = ex.Message;
+            }
+            return result;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void closeDB2()
+        {
+            connection.Close();
+        }
+
+        private IBM.Data.DB2.iSeries.iDB2Connection connection;
+    }
+}

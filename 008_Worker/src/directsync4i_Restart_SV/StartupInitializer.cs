@@ -1,0 +1,172 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Data;
+using Npgsql;
+
+namespace directsync4i_Restart_SV
+{
+    /// <summary>
+    /// The Npgsql connection and transaction stay private. Connection and Command expose only the
+    /// ADO.NET interfaces, so callers cannot reach Npgsql-specific members through them.
+    /// </summary>
+    public class PostGre
+    {
+        private string connectionString;
+        private NpgsqlConnection connection;
+        private NpgsqlTransaction transaction;
+        private IDataReader dataReader;
+        private IDataAdapter dataAdapter;
+        private IDbCommand command;
+        private string dbError;
+
+        public string ConnectionString
+        {
+            // NoInlining keeps this accessor as its own call and stack frame instead of letting
+            // the JIT fold it into the caller. Every member in these classes carries the same
+            // attribute.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+    return default(string); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set {}
+        }
+
+        public IDbConnection Connection
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+    return default(IDbConnection); }
+        }
+
+        public IDataReader DataReader
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+    return default(IDataReader); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set {}
+        }
+        public IDbCommand Command
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+    return default(IDbCommand); }
+        }
+        public string DBFehler
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+    return default(string); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set {}
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Open(string ZielIP, string epuser, string epkennwort, string Servicename)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Run(String SQLBefehl)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void deletetrgbuffer(String SQLBefehl)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IDataReader ExecuteReader(String SQLBefehl)
+        {
+    return default(IDataReader); }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void select(String SQLBefehl, System.Data.DataSet db_dataset)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Close()
+        {
+        }
+    }
+}
+namespace directsync4i_Restart_SV
+{
+    /// <summary>
+    /// These members are virtual so that code holding a DBHandlerBase reference runs the overrides
+    /// of a derived handler such as PostGreHandler.
+    /// </summary>
+    public class DBHandlerBase{
+        /// <summary>
+        /// These are public fields rather than properties, so derived handlers and callers read and
+        /// write them directly.
+        /// </summary>
+        public string DBFehler;
+        public string _db2server;
+        public string _db2user;
+        public string _db2password;
+        public int anzahldatensaetze;
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void openDB2()
+        {
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void closeDB2()
+        {
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual String MarkAsProcessed(String Zeitstempel, String processed)
+        {
+    return default(String); }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual  void connectioncheck()
+        {
+        }
+    }
+}
+namespace directsync4i_Restart_SV
+{
+    /// <summary>
+    /// Overrides every virtual member of DBHandlerBase and holds its own PostGre instance.
+    /// </summary>
+    public class PostGreHandler : DBHandlerBase
+    {
+        private PostGre postGre;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PostGreHandler(String db2server, String db2user, String db2password) 
+        {
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void openDB2()
+        {
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void closeDB2()
+        {
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override String MarkAsProcessed(String Zeitstempel, String processed)
+        {
+    return default(String); }
+     
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override  void connectioncheck()
+        {
+        }
+    }
+}

@@ -13,7 +13,7 @@ namespace cwbx {
     [ClassInterface(Runtime.ClassInterfaceType.None)]
     [TypeLibType(Runtime.TypeLibTypeFlags.FCanCreate)]
     [ComImport]
-    public class AS400SystemClass : IcwbxSystem, AS400System {
+    public partial class AS400SystemClass : IcwbxSystem, AS400System {
         // Methods:
         [DispId(0x17)]
         public virtual extern void Define([In, MarshalAs(Runtime.UnmanagedType.BStr)] string SystemName);

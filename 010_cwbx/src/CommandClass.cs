@@ -7,7 +7,7 @@ namespace cwbx {
     [ClassInterface(Runtime.ClassInterfaceType.None)]
     [TypeLibType(Runtime.TypeLibTypeFlags.FCanCreate)]
     [ComImport]
-    public class CommandClass : IcwbxCommand, Command {
+    public partial class CommandClass : IcwbxCommand, Command {
         // Methods:
         [DispId(3)]
         public virtual extern void Run([In, MarshalAs(Runtime.UnmanagedType.BStr)] string commandText);

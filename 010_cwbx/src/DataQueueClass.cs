@@ -9,7 +9,7 @@ namespace cwbx {
     [ClassInterface(Runtime.ClassInterfaceType.None)]
     [TypeLibType(Runtime.TypeLibTypeFlags.FCanCreate)]
     [ComImport]
-    public class DataQueueClass : IcwbxDataQueue, DataQueue {
+    public partial class DataQueueClass : IcwbxDataQueue, DataQueue {
         // Methods:
         [DispId(4)]
         public virtual extern void Create([In, MarshalAs(Runtime.UnmanagedType.Interface)] DataQueueAttributes dqAttributes = null);

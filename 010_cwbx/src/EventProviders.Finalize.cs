@@ -1,0 +1,46 @@
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace cwbx {
+    internal sealed partial class IcwbxDatabaseDownloadRequestEvents_EventProvider {
+        /// <summary>
+        /// Unadvises every sink still listed and releases the connection point.
+        /// </summary>
+        private void Finalize() {
+            Monitor.Enter((object)this);
+            try {
+                if (m_ConnectionPoint != null) {
+                    foreach (IcwbxDatabaseDownloadRequestEvents_SinkHelper sinkHelper in m_aEventSinkHelpers) {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject((object)m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            } finally {
+                Monitor.Exit((object)this);
+            }
+        }
+    }
+
+    internal sealed partial class IcwbxDatabaseUploadRequestEvents_EventProvider {
+        /// <summary>
+        /// Unadvises every sink still listed and releases the connection point.
+        /// </summary>
+        private void Finalize() {
+            Monitor.Enter((object)this);
+            try {
+                if (m_ConnectionPoint != null) {
+                    foreach (IcwbxDatabaseUploadRequestEvents_SinkHelper sinkHelper in m_aEventSinkHelpers) {
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject((object)m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            } finally {
+                Monitor.Exit((object)this);
+            }
+        }
+    }
+}

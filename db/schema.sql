@@ -15,3 +15,8 @@ CREATE TABLE IF NOT EXISTS utilisation_analysis (
     timestamp text,
     asfields text
 );
+
+CREATE TABLE IF NOT EXISTS config (
+    configname text PRIMARY KEY,
+    configuration text
+);

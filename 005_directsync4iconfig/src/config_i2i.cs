@@ -17,11 +17,13 @@ namespace directsync4i_config
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Lieskonfig()
         {
+            Konfigdatei.Lesen(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Schreibkonfig()
         {
+            Konfigdatei.Schreiben(this);
         }
 
         // Fields

@@ -77,9 +77,6 @@ namespace Gartania
                     this.dataQueue.Receive(1, ref result, ref this.queueData);
                 }
                 while ((result == "" || !result.StartsWith("*DSRETURN")) && num++ < 5);
-                // queueKey was reset to empty in the loop, so this returns an empty string even
-                // when a reply matched.
-                result = this.queueKey;
             }
             catch (Exception ex)
             {
@@ -157,7 +154,7 @@ namespace Gartania
             var result = "";
             var command = this.as400System.Commands.Add();
             command.Text = Command;
-            command.Run();
+            command.Run(Command);
             return result;
         }
 

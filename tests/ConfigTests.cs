@@ -9,12 +9,6 @@ namespace BackEnd.Tests
     [Collection("settings files")]
     public class ConfigTests
     {
-        public static void WriteDatabaseSettings()
-        {
-            var settings = new config_mitador_sync { DBIP = Db.Host, DBUser = Db.User, DBPassword = Db.Password, Datenbank = Db.Name };
-            settings.Schreibkonfig();
-        }
-
         [Fact]
         public void EachClassesSettingsComeBackAsWritten()
         {
@@ -29,7 +23,8 @@ namespace BackEnd.Tests
             Assert.Equal(7m, i2iRead.dtaqbis);
             Assert.Equal(config_i2i.DBTYPE.DBTYPE_POSTGRES, i2iRead.cachedbType);
 
-            var sync = new config_mitador_sync { ASIP = "as400", DBPort = 5432, Neustartminute = 45, DTAQ1bis = 99.5m, DtaQP9 = true };
+            // The database settings stay valid for the batch and DbConfig, which read this file too.
+            var sync = new config_mitador_sync { DBIP = Db.Host, DBUser = Db.User, DBPassword = Db.Password, Datenbank = Db.Name, ASIP = "as400", DBPort = 5432, Neustartminute = 45, DTAQ1bis = 99.5m, DtaQP9 = true };
             sync.Schreibkonfig();
             var syncRead = new config_mitador_sync();
             syncRead.Lieskonfig();
@@ -38,7 +33,7 @@ namespace BackEnd.Tests
             Assert.Equal((short)45, syncRead.Neustartminute);
             Assert.Equal(99.5m, syncRead.DTAQ1bis);
             Assert.True(syncRead.DtaQP9);
-            Assert.Null(syncRead.DBIP);
+            Assert.Equal(Db.Host, syncRead.DBIP);
         }
 
         [Fact]
@@ -59,7 +54,6 @@ namespace BackEnd.Tests
             db.Run("INSERT INTO " + DbConfig.DB_TABLE_CONFIG + " VALUES ('" + name + "', 'value')");
             db.Close();
 
-            WriteDatabaseSettings();
             var config = new DbConfig();
             config.DbConnect();
             var reader = config.ExecuteReader("select configname, configuration from " + DbConfig.DB_TABLE_CONFIG + " where configname = '" + name + "'");

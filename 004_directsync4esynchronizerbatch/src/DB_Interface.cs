@@ -8,6 +8,7 @@ namespace directsync4e_synchronizer_batch
       /// </summary>
       interface IDB_Interface
       {
+         string DBFehler { get; set; }
          void Open(string ZielIP, string epuser, string epkennwort, string ZielDB);         	
          void Run(string SQLBefehl);         	         
          void select(string SQLBefehl, DataSet db_dataset);	

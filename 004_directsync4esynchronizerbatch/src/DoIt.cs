@@ -8,7 +8,7 @@ using Oracle.DataAccess.Client;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Diagnostics;
-using directsync_4i_config;
+using directsync4i_config;
 
 namespace directsync4e_synchronizer_batch
 {
@@ -162,7 +162,7 @@ namespace directsync4e_synchronizer_batch
                         _keepRunning = false;
                     }
 
-                    _keepRunning = mydtaq.KeepOnRunning();
+                    if (_keepRunning) _keepRunning = mydtaq.KeepOnRunning();
                     zaehlerkeeponrunning = zaehlerkeeponrunning + 1;
                     // Since the counter starts at 1 before the loop, one run handles at most 99
                     // queue entries.

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using directsync_4i_config;
+using directsync4i_config;
 
 namespace directsync4e_synchronizer_batch
 {

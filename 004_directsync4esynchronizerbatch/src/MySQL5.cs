@@ -1,7 +1,7 @@
 using System;
 using MySql.Data.MySqlClient;
 using System.Data ;
-using directsync_4i_config;
+using directsync4i_config;
 
 namespace directsync4e_synchronizer_batch
 {

@@ -7,7 +7,7 @@ using System.Data;
 using System.Data.Odbc;
 using System.Net.Mail;
 using cwbx;
-using directsync_4i_config;
+using directsync4i_config;
 
 namespace directsync4e_synchronizer_batch
 {
@@ -111,7 +111,7 @@ namespace directsync4e_synchronizer_batch
       {          
           try
           {
-                    _dtaq.Peek(0, _senderInfo);
+                    _senderInfo = _dtaq.Peek(0, out _);
                     
                 // An entry starting with five blanks is skipped without a call; an entry shorter
                 // than five characters throws and is returned as "Fehler:".
@@ -136,20 +136,20 @@ namespace directsync4e_synchronizer_batch
                     _dbCommand2.Parameters.AddWithValue("satzinhalt", WebUtility.HtmlDecode(_senderInfo.ToString()));
                     _dbCommand2.ExecuteNonQuery();
 
-                    _dtaq.Receive(0, _senderInfo);                    
+                    _dtaq.Read(0, out _);                    
             }
           catch (Npgsql.PostgresException pexi)
           {
               // For this error text the entry is removed anyway, so a duplicate does not block the
               // queue; the loop still ends because "Fehler:" is returned.
-              if (pexi.Message.ToString() == "MPSRTRG4E0010" )                  // Doppelsatz soll immer aufgerunden werden, aus der DTAQ gelöscht werden
+              if (pexi.MessageText == "MPSRTRG4E0010" )                  // Doppelsatz soll immer aufgerunden werden, aus der DTAQ gelöscht werden
               {
                   try
                   {
                         
                         // If removing it fails, the error is ignored and "Ok" is returned with the
                         // entry still queued.
-                        _dtaq.Receive(0, _senderInfo);                        
+                        _dtaq.Read(0, out _);                        
                         return "Fehler:" + pexi.Message.ToString();        // OHNE Gänsefüßchen
                   }
                   catch { }
@@ -177,7 +177,7 @@ namespace directsync4e_synchronizer_batch
                 // The blank-padded "NIX" string is the same stop value KeepOnRunning compares
                 // against.
                 _senderInfo = "NIX                                                                                                                                                                                                                                                                                                                                                                                                                ";
-                _dtaq.Peek(0, _senderInfo);
+                _dtaq.Peek(0, out _);
 
                 while (_senderInfo.ToString().Substring(0, 3) != "NIX")
                 {

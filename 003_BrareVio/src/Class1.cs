@@ -41,6 +41,12 @@ namespace BrareVio
 		
 		public void Start()
 		{
+			// runs until Stop is called
+			_keepRunning = true;
+			while (_keepRunning)
+			{
+				Thread.Sleep(100);
+			}
 		}
 		public void StartStopDtaqThread ()
 		{
@@ -50,6 +56,7 @@ namespace BrareVio
 		}
 		public void Stop ()
 		{
+			_keepRunning = false;
 		}
 		
 		public DoIt ()

@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Threading;
 using Gartania;
-using Gartania.Communication;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -104,7 +103,7 @@ namespace BackEnd.Tests
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName + "/";
             File.WriteAllText(dir + "temp.log", "gestern\r\n");
 
-            var log = new Logging();
+            var log = new Gartania.Communication.Logging();
             log.Open(dir, "20261201");
             log.Add("heute");
             log.Close();

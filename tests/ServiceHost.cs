@@ -46,5 +46,11 @@ namespace BackEnd.Tests
         {
             ServiceHost.StartRunAndStop("BrareVio.exe");
         }
+
+        [Fact]
+        public void SendServiceRunsAndStopsOnRequest()
+        {
+            ServiceHost.StartRunAndStop("directsync4i_send_sv.exe");
+        }
     }
 }

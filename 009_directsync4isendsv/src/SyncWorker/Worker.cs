@@ -34,6 +34,10 @@ namespace SyncWorker
         /// </summary>
         public void Run()
         {
+            while (!stopRequested)
+            {
+                global::System.Threading.Thread.Sleep(100);
+            }
         }
 
         public void ProcessThread(global::directsync4i_send_sv.Threadinfo info)
@@ -72,6 +76,7 @@ namespace SyncWorker
         /// </summary>
         public void Stop()
         {
+            stopRequested = true;
         }
     }
 }

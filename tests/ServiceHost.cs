@@ -48,6 +48,12 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void RestartServiceRunsAndStopsOnRequest()
+        {
+            ServiceHost.StartRunAndStop("directsync4i_Restart_SV.exe");
+        }
+
+        [Fact]
         public void SendServiceRunsAndStopsOnRequest()
         {
             ServiceHost.StartRunAndStop("directsync4i_send_sv.exe");

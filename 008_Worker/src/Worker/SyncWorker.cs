@@ -50,11 +50,18 @@ namespace Worker
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Run()
         {
+            // runs until Stop is called
+            running = true;
+            while (running)
+            {
+                Thread.Sleep(100);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Stop()
         {
+            running = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -136,32 +136,58 @@ namespace directsync4i_Restart_SV
 namespace directsync4i_Restart_SV
 {
     /// <summary>
-    /// Overrides every virtual member of DBHandlerBase and holds its own PostGre instance.
+    /// Overrides every virtual member of DBHandlerBase and holds its own PostGresDB instance; the
+    /// database name is always directsync.
     /// </summary>
     public class PostGreHandler : DBHandlerBase
     {
-        private PostGre postGre;
+        private directsync4i_db.PostGresDB postGre;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PostGreHandler(String db2server, String db2user, String db2password) 
         {
+            postGre = new directsync4i_db.PostGresDB();
+            _db2server = db2server;
+            _db2user = db2user;
+            _db2password = db2password;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void openDB2()
         {
+            postGre.Open(_db2server, _db2user, _db2password, "directsync");
         }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void closeDB2()
         {
+            postGre.Close();
         }
 
 
+        /// <summary>
+        /// Writes the utilisation row; returns the error text, "" where there is none, and leaves
+        /// it in DBFehler.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override String MarkAsProcessed(String Zeitstempel, String processed)
         {
-    return default(String); }
+            // The values go in as parameters, so a quote inside them cannot end the SQL literal;
+            // null is written as an empty string.
+            NpgsqlCommand cmd = new NpgsqlCommand("INSERT INTO utilisation_analysis(timestamp, asfields) VALUES (:timestamp, :asfields)", (NpgsqlConnection)postGre.Connection);
+            cmd.Parameters.AddWithValue("timestamp", Zeitstempel ?? "");
+            cmd.Parameters.AddWithValue("asfields", processed ?? "");
+            DBFehler = "";
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            catch (Exception err)
+            {
+                DBFehler = "Error in MarkAsProcessed():" + err.Message;
+            }
+            return DBFehler;
+        }
      
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -42,7 +42,7 @@ namespace BackEnd.Tests
 
         private static bool Stored(string record)
         {
-            return Db.Query("SELECT count(*) FROM as400todb WHERE satzinhalt = '" + record + "'").Rows[0][0].Equals(1L);
+            return Db.Query("SELECT count(*) FROM as400todb WHERE satzinhalt = @p0", record).Rows[0][0].Equals(1L);
         }
 
         private static string Log(string queue)
@@ -82,9 +82,7 @@ namespace BackEnd.Tests
         {
             string queue = NewQueue(out string queueFolder);
             string duplicate = "SATZ DOPPELT " + queue, next = "SATZ NEU " + queue;
-            var db = Db.Open();
-            db.Run("CALL DS_TRG_AS400toDB('S', '" + duplicate + "', '', '', '')");
-            db.Close();
+            Db.Query("CALL DS_TRG_AS400toDB('S', @p0, '', '', '')", duplicate);
             IbmiHost.Entry(queueFolder, "1", "", duplicate);
             IbmiHost.Entry(queueFolder, "2", "", next);
 

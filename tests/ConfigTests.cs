@@ -50,9 +50,7 @@ namespace BackEnd.Tests
         public void DbConfigReadsTheConfigTableAfterDbConnect()
         {
             string name = "test-" + Guid.NewGuid();
-            var db = Db.Open();
-            db.Run("INSERT INTO " + DbConfig.DB_TABLE_CONFIG + " VALUES ('" + name + "', 'value')");
-            db.Close();
+            Db.Query("INSERT INTO " + DbConfig.DB_TABLE_CONFIG + " VALUES (@p0, 'value')", name);
 
             var config = new DbConfig();
             config.DbConnect();
@@ -61,6 +59,7 @@ namespace BackEnd.Tests
             Assert.Equal("value", reader.GetString(1));
             reader.Close();
             config.DbClose();
+            Db.Query("DELETE FROM " + DbConfig.DB_TABLE_CONFIG + " WHERE configname = @p0", name);
             Assert.Null(config.DBFehler);
         }
     }

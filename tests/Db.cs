@@ -1,5 +1,6 @@
 using System.Data;
 using directsync4i_db;
+using Npgsql;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -17,14 +18,18 @@ namespace BackEnd.Tests
             return db;
         }
 
-        public static DataTable Query(string sql)
+        /// <summary>Runs a statement with its values as parameters @p0, @p1, …; gives its rows.</summary>
+        public static DataTable Query(string sql, params object[] values)
         {
-            var db = Open();
-            var ds = new DataSet();
-            db.select(sql, ds);
-            db.Close();
-            Assert.Null(db.DBFehler);
-            return ds.Tables[0];
+            using (var connection = new NpgsqlConnection("Host=" + Host + ";Username=" + User + ";Password=" + Password + ";Database=" + Name))
+            using (var command = new NpgsqlCommand(sql, connection))
+            {
+                for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("p" + i, values[i]);
+                connection.Open();
+                var table = new DataTable();
+                table.Load(command.ExecuteReader());
+                return table;
+            }
         }
     }
 }

@@ -17,7 +17,7 @@ namespace BackEnd.Tests
             handler.openDB2();
             Assert.Equal("", handler.MarkAsProcessed("2026-12-13 10:00", mark));
             handler.closeDB2();
-            Assert.Equal("2026-12-13 10:00", Db.Query("SELECT timestamp FROM utilisation_analysis WHERE asfields = '" + mark.Replace("'", "''") + "'").Rows[0][0]);
+            Assert.Equal("2026-12-13 10:00", Db.Query("SELECT timestamp FROM utilisation_analysis WHERE asfields = @p0", mark).Rows[0][0]);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace BackEnd.Tests
             db.Close();
             Assert.Null(db.DBFehler);
 
-            DataRow row = Db.Query("SELECT trgbuffer, powerq_ernr, filelibrary, asprogramname, status FROM bufferwaiting WHERE file = '" + file + "'").Rows[0];
+            DataRow row = Db.Query("SELECT trgbuffer, powerq_ernr, filelibrary, asprogramname, status FROM bufferwaiting WHERE file = @p0", file).Rows[0];
             Assert.Equal("SATZ 1", row["trgbuffer"]);
             Assert.Equal("PQ01", row["powerq_ernr"]);
             Assert.Equal("FLIB", row["filelibrary"]);
@@ -69,7 +69,7 @@ namespace BackEnd.Tests
             handler.CLRDB2("2026-12-13 10:00", mark);
             handler.closeDB2();
 
-            Assert.Equal("2026-12-13 10:00", Db.Query("SELECT timestamp FROM utilisation_analysis WHERE asfields = '" + mark.Replace("'", "''") + "'").Rows[0][0]);
+            Assert.Equal("2026-12-13 10:00", Db.Query("SELECT timestamp FROM utilisation_analysis WHERE asfields = @p0", mark).Rows[0][0]);
         }
     }
 }

@@ -28,9 +28,12 @@ namespace BackEnd.Tests
             return Directory.CreateDirectory(Path.Combine(Root, system, "qsys.lib", lib + ".lib", queue + ".dtaq")).FullName;
         }
 
+        /// <summary>Puts an entry in whole, so that a reader never sees it half written.</summary>
         public static void Entry(string queueFolder, string name, string key, string data)
         {
-            File.WriteAllText(Path.Combine(queueFolder, name), key + "\n" + data);
+            string written = Path.Combine(Root, Guid.NewGuid().ToString("N"));
+            File.WriteAllText(written, key + "\n" + data);
+            File.Move(written, Path.Combine(queueFolder, name));
         }
     }
 }

@@ -1,5 +1,3 @@
-using System.Runtime.InteropServices;
-
 namespace cwbx {
     /// <summary>
     /// The members that callers use beyond those declared in DataQueueClass.cs.

@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using directsync4i_DB24i_Test;
+using Mono.Data.Sqlite;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -30,6 +34,50 @@ namespace BackEnd.Tests
             db.Close();
             Assert.StartsWith("6004 ", db.DBFehler);
             Assert.Contains("no_such_table", db.DBFehler);
+        }
+   
+        [Fact]
+        public void SelectintoCopiesTheQueryIntoANewTableOfTheAccessFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mdb");
+            IDB_Interface db = new i5DB2();
+            db.Open(Db.Host, Db.User, Db.Password, "");
+            db.selectinto("SELECT * FROM (VALUES (1, 'Schraube'::varchar(20), 0.25::numeric(8,2)), (2, 'Mutter''s', 0.10), (3, 'Bolzen', 1.50)) AS t(nr, bez, preis)", file, "ARTIKEL", "", "", "");
+            db.Close();
+            Assert.Equal(3, db.DBZaehler);
+            Assert.Equal("0000", db.DBFehler);
+            Assert.Equal(new[] { "1 Schraube 0.25", "2 Mutter's 0.1", "3 Bolzen 1.5" }, Access(file, "SELECT * FROM ARTIKEL"));
+        }
+
+        [Fact]
+        public void SelectintoKraWithAWhereKeepsTheTableAndReplacesTheRowsFromTheDateOn()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mdb");
+            Access(file, "CREATE TABLE KRA (KRDAT INTEGER, LITER Numeric(8 , 2)); INSERT INTO KRA VALUES (20261130, 40.5), (20261201, 30)");
+            IDB_Interface db = new i5DB2();
+            db.Open(Db.Host, Db.User, Db.Password, "");
+            db.selectinto("SELECT * FROM (VALUES (20261201, 31.00), (20261202, 12.25)) AS t(krdat, liter) where krdat >= 20261201", file, "KRA", "", "", "20261201");
+            db.Close();
+            Assert.Equal("0000", db.DBFehler);
+            Assert.Equal(new[] { "20261130 40.5", "20261201 31", "20261202 12.25" }, Access(file, "SELECT * FROM KRA ORDER BY KRDAT"));
+        }
+
+        /// <summary>Runs SQL on the Access file (a SQLite file under the stand-in) and gives each row's values.</summary>
+        private static List<string> Access(string file, string sql)
+        {
+            var rows = new List<string>();
+            using (var connection = new SqliteConnection("Data Source=" + file))
+            {
+                connection.Open();
+                using (var reader = new SqliteCommand(sql, connection).ExecuteReader())
+                    while (reader.Read())
+                    {
+                        var values = new object[reader.FieldCount];
+                        reader.GetValues(values);
+                        rows.Add(string.Join(" ", values));
+                    }
+            }
+            return rows;
         }
     }
 }

@@ -76,6 +76,7 @@ namespace BackEnd.Tests
             IbmiHost.Entry(IbmiHost.Queue(system, "ENERGIEDS400", "DSENRGDTAQ"), "1", "*DSRETURN OK", "");
             Assert.Equal("*DSRETURN OK", dtaq.pingDTAQ("*DSPING"));
             Assert.Equal("*DSPING\n", File.ReadAllText(Directory.GetFiles(queueFolder)[0]));
+            Assert.Equal("*DSPING", dtaq.ReceiveDtaQ());
         }
 
         [Fact]
@@ -114,6 +115,23 @@ namespace BackEnd.Tests
             log.Open(dir, DateTime.Now.ToString("yyyyMMdd"));
             log.Close();
             Assert.Equal(2, Directory.GetFiles(dir).Length);
+        }
+
+        [Fact]
+        public void OpenWritesOnWhereThereIsNoTempLogOrThePastDaysFileExists()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName + "/";
+            var log = new Gartania.Communication.Logging();
+            log.Open(dir, "20261201");
+            log.Add("erste");
+            log.Close();
+            File.WriteAllText(dir + "20261201.log", "gestern\r\n");
+            log.Open(dir, "20261201");
+            log.Add("zweite");
+            log.Close();
+
+            Assert.Equal("gestern\r\n", File.ReadAllText(dir + "20261201.log"));
+            Assert.Matches(@"^.* : erste\r\n.* : zweite\r\n$", File.ReadAllText(dir + "temp.log"));
         }
     }
 

@@ -20,6 +20,8 @@ namespace Gartania
                 // Credentials are interpolated unescaped, so a value containing ';' changes the
                 // connection string.
                 var str = $"Pooling=true;Connection Timeout=0;QTimeout=-1;DataSource={systemi};UserID={iuser}; Password={ipassw};Prefetch=true;ReadOnly=True";
+                // A connection opened before is closed, not left behind.
+                connection?.Close();
                 connection = new IBM.Data.DB2.iSeries.iDB2Connection(str);
                 connection.Open();
                 result = "Ok";
@@ -42,14 +44,15 @@ namespace Gartania
                 {
                     ipassw = "DEFAULT_PASSWORD_PLACEHOLDER";
                 }
-                var str = $"ReadOnly System={systemi};Naming=system;";
+                var str = $"DataSource={systemi};Naming=system;";
                 if (iuser != "QUSER")
                 {
                     str += "Pooling=true;Connection Timeout=0;QTimeout=-1";
                     str += $";User ID={iuser}";
                     str += $";Password={ipassw}";
                 }
-                connection = new IBM.Data.DB2.iSeries.iDB2Connection(str);
+                // A connection of its own, so the one openiconnection opened stays as it is.
+                var connection = new IBM.Data.DB2.iSeries.iDB2Connection(str);
                 connection.Open();
                 try
                 {

@@ -30,9 +30,9 @@ namespace Gartania
             catch (Exception ex)
             {
                 result = this.as400System.Messages.Count + "Messages - DTAQ connection " + ex.Message;
-                // Messages is indexed from 1 here; with no messages this line throws out of the
-                // catch.
-                result += Environment.NewLine + this.as400System.Messages[1].Description;
+                // Messages is indexed from 1 here.
+                if (this.as400System.Messages.Count > 0)
+                    result += Environment.NewLine + this.as400System.Messages[1].Description;
                 this.as400System.Disconnect(cwbcoServiceEnum.cwbcoServiceDataQueue);
                 return result;
             }
@@ -65,16 +65,16 @@ namespace Gartania
                 do
                 {
                     // The answer is read from a fixed queue, not the one opened; the send above
-                    // used the original queue.
-                    this.dataQueue = new cwbx.DataQueue();
-                    this.dataQueue.AS400 = this.as400System;
-                    this.dataQueue.Path = "/qsys.lib/" + "ENERGIEDS400.lib/" + "DSENRGDTAQ.dtaq";
+                    // used the original queue, which stays the one later calls use.
+                    var replyQueue = new cwbx.DataQueue();
+                    replyQueue.AS400 = this.as400System;
+                    replyQueue.Path = "/qsys.lib/" + "ENERGIEDS400.lib/" + "DSENRGDTAQ.dtaq";
                     result = "";
                     this.queueKey = result;
                     this.queueData = "";
-                    this.dataQueue.IsReadOnly = false;
-                    this.dataQueue.Key = result;
-                    this.dataQueue.Receive(1, ref result, ref this.queueData);
+                    replyQueue.IsReadOnly = false;
+                    replyQueue.Key = result;
+                    replyQueue.Receive(1, ref result, ref this.queueData);
                 }
                 while ((result == "" || !result.StartsWith("*DSRETURN")) && num++ < 5);
             }

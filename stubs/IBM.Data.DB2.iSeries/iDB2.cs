@@ -1,7 +1,7 @@
 // Stand-in for IBM's DB2 for i provider (IBM.Data.DB2.iSeries), which cannot be had here. It holds
 // the members that the project calls and hands every call on to PostgreSQL through Npgsql: the host
-// is DataSource/Data Source, else ReadOnly System; the user is UserID/User ID, the password
-// Password; other keywords are ignored; the database is Npgsql's default (the user's).
+// is DataSource/Data Source; the user is UserID/User ID, the password Password; other keywords
+// are ignored; the database is Npgsql's default (the user's).
 using System.Collections;
 using System.Data;
 using System.Data.Common;
@@ -30,7 +30,6 @@ namespace IBM.Data.DB2.iSeries
             set
             {
                 connectionString = value;
-                string readOnlySystem = null;
                 var builder = new NpgsqlConnectionStringBuilder();
                 foreach (string pair in value.Split(';'))
                 {
@@ -39,12 +38,10 @@ namespace IBM.Data.DB2.iSeries
                     switch (parts[0].Replace(" ", "").ToLowerInvariant())
                     {
                         case "datasource": dataSource = parts[1].Trim(); break;
-                        case "readonlysystem": readOnlySystem = parts[1].Trim(); break;
                         case "userid": builder.Username = parts[1].Trim(); break;
                         case "password": builder.Password = parts[1].Trim(); break;
                     }
                 }
-                dataSource = dataSource ?? readOnlySystem;
                 builder.Host = dataSource;
                 Inner = new NpgsqlConnection(builder.ConnectionString);
             }

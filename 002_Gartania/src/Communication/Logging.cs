@@ -51,8 +51,9 @@ namespace Gartania.Communication
             {
                 string dateTime = DateTime.Now.ToString("yyyyMMdd");
                 // Filename carries the date the current temp.log belongs to; on a new day temp.log
-                // is renamed to that date before a fresh one is started.
-                if (dateTime != Filename)
+                // is renamed to that date before a fresh one is started, where there is a temp.log
+                // and no file of that date yet.
+                if (dateTime != Filename && File.Exists(Path + "temp.log") && !File.Exists(Path + Filename + ".log"))
                 {
                     string text = Path + Filename + ".log";
                     File.Move(Path + "temp.log", text);

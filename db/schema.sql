@@ -1,6 +1,6 @@
 -- Tables and routines that the parts read and write.
 CREATE TABLE IF NOT EXISTS bufferwaiting (
-    trgbuffer text,
+    trgbuffer bytea,
     powerq_ernr text,
     powerq_library text,
     file text,
@@ -10,6 +10,8 @@ CREATE TABLE IF NOT EXISTS bufferwaiting (
     trgtimestamp text,
     status text
 );
+-- A table made when trgbuffer was text takes bytea as well.
+ALTER TABLE bufferwaiting ALTER COLUMN trgbuffer TYPE bytea USING trgbuffer::bytea;
 
 CREATE TABLE IF NOT EXISTS utilisation_analysis (
     timestamp text,

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Text;
 using directsync4i_db;
 using Xunit;
 
@@ -31,12 +30,13 @@ namespace BackEnd.Tests
         {
             string file = Guid.NewGuid().ToString("N").Substring(0, 10);
             var db = Db.Open();
-            db.InsertTriggerData(Encoding.UTF8.GetBytes("SATZ 1"), "PQ01", "PQLIB", file, "FLIB", "QUSER", "PGM1", "2026-12-13-10.00.00");
+            byte[] ebcdic = { 0xE2, 0xC1, 0xE3, 0xE9, 0x40, 0xF1, 0x00 };   // "SATZ 1" in EBCDIC, then a NUL byte
+            db.InsertTriggerData(ebcdic, "PQ01", "PQLIB", file, "FLIB", "QUSER", "PGM1", "2026-12-13-10.00.00");
             db.Close();
             Assert.Null(db.DBFehler);
 
             DataRow row = Db.Query("SELECT trgbuffer, powerq_ernr, filelibrary, asprogramname, status FROM bufferwaiting WHERE file = @p0", file).Rows[0];
-            Assert.Equal("SATZ 1", row["trgbuffer"]);
+            Assert.Equal(ebcdic, row["trgbuffer"]);
             Assert.Equal("PQ01", row["powerq_ernr"]);
             Assert.Equal("FLIB", row["filelibrary"]);
             Assert.Equal("PGM1", row["asprogramname"]);

@@ -186,8 +186,7 @@ namespace directsync4i_db
         }
 
         /// <summary>
-        /// Every parameter is declared Varchar although the first value is a byte array; the column
-        /// type in bufferwaiting decides how the server accepts it.
+        /// The trigger buffer goes in as bytes (Bytea), every other parameter as Varchar.
         /// </summary>
         public void InsertTriggerData(byte[] TriggerData, String PowerQ, String PowerQLib, String File, String FileLib, String ASUser, String ASProgramName, String ASTimeStamp)
         {
@@ -199,7 +198,7 @@ namespace directsync4i_db
                 // up only records not yet handled.
                 cmd.CommandText = "INSERT INTO bufferwaiting(trgbuffer, powerq_ernr, powerq_library, file, filelibrary, asuser, asprogramname, trgtimestamp, status) " +
                    " VALUES(:trgbuffer, :piquery, :pilibrary, :pifile, :pilib, :asuser, :asprogrammname, :timestamp, 'unhandled')";
-                cmd.Parameters.Add(new NpgsqlParameter("trgbuffer", NpgsqlTypes.NpgsqlDbType.Varchar));
+                cmd.Parameters.Add(new NpgsqlParameter("trgbuffer", NpgsqlTypes.NpgsqlDbType.Bytea));
                 cmd.Parameters.Add(new NpgsqlParameter("piquery", NpgsqlTypes.NpgsqlDbType.Varchar));
                 cmd.Parameters.Add(new NpgsqlParameter("pilibrary", NpgsqlTypes.NpgsqlDbType.Varchar));
                 cmd.Parameters.Add(new NpgsqlParameter("pifile", NpgsqlTypes.NpgsqlDbType.Varchar));
@@ -222,7 +221,6 @@ namespace directsync4i_db
                 cmd.Parameters[6].Value = ASProgramName;
                 cmd.Parameters[7].Value = ASTimeStamp;
 
-                // cmd is never disposed, on success or failure.
                 cmd.ExecuteNonQuery();
             }
             catch (Exception err)
@@ -230,6 +228,11 @@ namespace directsync4i_db
                 // The SQL text is not logged here, unlike Run, so the message identifies only the
                 // method.
                 this.errMsg = "Error in InsertTriggerData():" + err.Message + System.Environment.NewLine;
+            }
+            finally
+            {
+                // cmd is disposed on success and on failure.
+                cmd.Dispose();
             }
         }
 
@@ -244,8 +247,7 @@ namespace directsync4i_db
         /// </remarks>
         public IDataReader ExecuteReader(String SQLBefehl)
         {
-            // On failure the previous reader, or null, is returned, so a caller cannot tell a
-            // failed query from a stale result without checking DBFehler.
+            // On failure null is returned and DBFehler holds the message.
             try
             {
                 //Instantiate a new Npgsql Command.
@@ -264,6 +266,7 @@ namespace directsync4i_db
             catch (Exception err)
             {
                 this.errMsg = "Error in ExecuteReader():" + err.Message + System.Environment.NewLine;
+                npgsqlReader = null;
             }
 
             // The command is disposed before the reader is read, while the reader stays open on
@@ -320,7 +323,7 @@ namespace directsync4i_db
         public void Close()
         {
             //make sure the connection is open
-            if (npgsqlConn.State == ConnectionState.Open)
+            if (npgsqlConn?.State == ConnectionState.Open)
             {
                 //close the connection
                 npgsqlConn.Close();

@@ -76,26 +76,28 @@ namespace Toolmaker.Common.XmlRepositories
 
         public bool SaveConfiguration(Toolmaker.Common.Entities.Configuration.ToolmakerConfiguration configuration, ref string errorMessage)
         {
-            // The old file is deleted outside the try block, so a failed delete throws to the
-            // caller instead of filling errorMessage, and a later failure leaves no file at all.
-            if (File.Exists(strConfigFilename))
-            {
-                File.Delete(strConfigFilename);
-            }
-
             System.Xml.Serialization.XmlSerializer xmlConfigFile = new XmlSerializer(typeof(Toolmaker.Common.Entities.Configuration.ToolmakerConfiguration), strConfigNamespace);
 
             try
             {
                 Directory.CreateDirectory(strConfigPath);
 
-                // OpenOrCreate does not truncate, so this relies on the delete above to stop
-                // leftover bytes from a longer previous file trailing the new XML.
-                using (FileStream fs = new FileStream(strConfigFilename, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                // The new settings are written to a file of their own first, so a failed write
+                // leaves the old file as it is.
+                string strNewFilename = strConfigFilename + ".new";
+                using (FileStream fs = new FileStream(strNewFilename, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
                 {
                     xmlConfigFile.Serialize(fs, configuration);
                     fs.Close();
                 }
+
+                // Only then is the old file deleted and replaced; a failure here fills
+                // errorMessage like any other.
+                if (File.Exists(strConfigFilename))
+                {
+                    File.Delete(strConfigFilename);
+                }
+                File.Move(strNewFilename, strConfigFilename);
 
                 return true;
             }

@@ -59,6 +59,8 @@ namespace directsync4e_synchronizer_batch
               }
               catch (Exception)
               {
+                  // Closed again, so the next select can open it.
+                  Myconnection.Close();
                   dbfehler = "Abbruch";
                   return;
               }

@@ -92,6 +92,7 @@ namespace directsync4i_DB24i_Test
         }
         public void Run(string SQLBefehl)
         {
+            dbfehler = "0000";
             iDB2DataAdapter Data_Adapter = new iDB2DataAdapter();
             iDB2Command myConnection = new iDB2Command(SQLBefehl, this.myConnection);
             
@@ -219,13 +220,12 @@ namespace directsync4i_DB24i_Test
                             if (Value == "") { Value = " "; }
                             break;
                         case "String":
+                        default:
                             create = create + column_Name + " CHAR (" + amorc + ")";
                             string text = dr[i].ToString();
                             text = text.Replace("'", "''");
                             Value = "'" + text + "'";
                             if (Value == "") { Value = " "; }
-                            break;
-                        default:
                             break;
                     }
 
@@ -241,16 +241,17 @@ namespace directsync4i_DB24i_Test
                     create = create + ")";
                     db.Run(create);
                     dbfehler = db.DBFehler;
-                    if (dbfehler.Contains("6002")) return;
+                    if (dbfehler.Contains("6002")) { dr.Close(); db.Close(); return; }
                     select_tabellenerstellung_schonDurchgeführt = true;
                 }
                 create = "";
                 insert = insert + ")";
                 db.Run(insert);
-                dbfehler = db.DBFehler;
+                if (db.DBFehler != "0000") dbfehler = db.DBFehler;
                 insert = "insert into " + exttable.Trim() + " values(";
             }
 
+            dr.Close();
             db.Close();
         
 

@@ -1,8 +1,9 @@
-// Stand-in for the Access database engine (Jet OLE DB) behind 007's MSAccess, which this machine
-// lacks and which Mono's System.Data.OleDb cannot reach. It is compiled into 007's assembly, where
-// its types take the place of the framework's, and holds only the members that MSAccess calls. It
-// hands on to SQLite through Mono.Data.Sqlite: the Access file that Data Source names is a SQLite
-// file of that name, made where it is missing; other keywords (Provider) are ignored.
+// Stand-in for the Access database engine (Jet OLE DB) behind directsync4i_DB24i_Test's MSAccess,
+// which this machine lacks and which Mono's System.Data.OleDb cannot reach. It is compiled into
+// that assembly, where its types take the place of the framework's, and holds only the members that
+// MSAccess calls. It hands on to SQLite through Mono.Data.Sqlite: the Access file that Data Source
+// names is a SQLite file of that name, made where it is missing; other keywords (Provider) are
+// ignored.
 using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb

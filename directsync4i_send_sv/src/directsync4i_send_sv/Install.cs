@@ -20,10 +20,10 @@ namespace directsync4i_send_sv
             // The service runs as LocalSystem, with full rights on the local machine.
             processInstaller.Account = ServiceAccount.LocalSystem;
             serviceInstaller.StartType = ServiceStartMode.Automatic;
-            serviceInstaller.Description = global::yuw4jtdP5ieDFTa9AG.InitTasks.JoNkAb4Vwy(1332);
+            serviceInstaller.Description = StringTable.Get(1332);
             // This must equal the ServiceName set in Service1, or the installed service will not
             // match the one the process runs.
-            serviceInstaller.ServiceName = global::yuw4jtdP5ieDFTa9AG.InitTasks.JoNkAb4Vwy(1414);
+            serviceInstaller.ServiceName = StringTable.Get(1414);
             Installers.Add(serviceInstaller);
             Installers.Add(processInstaller);
         }

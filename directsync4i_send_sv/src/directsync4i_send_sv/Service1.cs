@@ -44,7 +44,7 @@ namespace directsync4i_send_sv
         private void InitializeComponent()
         {
             components = new Container();
-            ServiceName = global::yuw4jtdP5ieDFTa9AG.InitTasks.JoNkAb4Vwy(2872);
+            ServiceName = StringTable.Get(2872);
         }
     }
 }

@@ -19,10 +19,10 @@ namespace Gartania
             {
                 // Credentials are interpolated unescaped, so a value containing ';' changes the
                 // connection string.
-                var str = $"Pooling=true;Connection Timeout=0;QTimeout=-1;DataSource={systemi};UserID={iuser}; Password={ipassw};Prefetch=true;ReadOnly=True";
+                var connectionString = $"Pooling=true;Connection Timeout=0;QTimeout=-1;DataSource={systemi};UserID={iuser}; Password={ipassw};Prefetch=true;ReadOnly=True";
                 // A connection opened before is closed, not left behind.
                 connection?.Close();
-                connection = new IBM.Data.DB2.iSeries.iDB2Connection(str);
+                connection = new IBM.Data.DB2.iSeries.iDB2Connection(connectionString);
                 connection.Open();
                 result = "Ok";
             }
@@ -44,15 +44,15 @@ namespace Gartania
                 {
                     ipassw = "DEFAULT_PASSWORD_PLACEHOLDER";
                 }
-                var str = $"DataSource={systemi};Naming=system;";
+                var connectionString = $"DataSource={systemi};Naming=system;";
                 if (iuser != "QUSER")
                 {
-                    str += "Pooling=true;Connection Timeout=0;QTimeout=-1";
-                    str += $";User ID={iuser}";
-                    str += $";Password={ipassw}";
+                    connectionString += "Pooling=true;Connection Timeout=0;QTimeout=-1";
+                    connectionString += $";User ID={iuser}";
+                    connectionString += $";Password={ipassw}";
                 }
                 // A connection of its own, so the one openiconnection opened stays as it is.
-                var connection = new IBM.Data.DB2.iSeries.iDB2Connection(str);
+                var connection = new IBM.Data.DB2.iSeries.iDB2Connection(connectionString);
                 connection.Open();
                 try
                 {

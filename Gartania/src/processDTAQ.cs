@@ -61,7 +61,7 @@ namespace Gartania
             {
                 this.dataQueue.Key = this.queueKey;
                 this.dataQueue.Send(ref this.queueData);
-                int num = 0;
+                int attempts = 0;
                 do
                 {
                     // The answer is read from a fixed queue, not the one opened; the send above
@@ -76,7 +76,7 @@ namespace Gartania
                     replyQueue.Key = result;
                     replyQueue.Receive(1, ref result, ref this.queueData);
                 }
-                while ((result == "" || !result.StartsWith("*DSRETURN")) && num++ < 5);
+                while ((result == "" || !result.StartsWith("*DSRETURN")) && attempts++ < 5);
             }
             catch (Exception ex)
             {

@@ -66,10 +66,10 @@ namespace directsync4i_DB24i_Test
         public void Run(string SQLBefehl)
         {
 
-            OleDbCommand myConnection = new OleDbCommand(SQLBefehl,this.myConnection);
-            myConnection.CommandText = SQLBefehl;
+            OleDbCommand command = new OleDbCommand(SQLBefehl,this.myConnection);
+            command.CommandText = SQLBefehl;
             dbfehler = "0000";
-            try { myConnection.ExecuteNonQuery(); }
+            try { command.ExecuteNonQuery(); }
             catch (Exception ex) { dbfehler = "6002 " +  ex.Message.ToString(); }
 
 

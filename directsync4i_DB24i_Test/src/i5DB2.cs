@@ -94,12 +94,12 @@ namespace directsync4i_DB24i_Test
         {
             dbfehler = "0000";
             iDB2DataAdapter Data_Adapter = new iDB2DataAdapter();
-            iDB2Command myConnection = new iDB2Command(SQLBefehl, this.myConnection);
+            iDB2Command command = new iDB2Command(SQLBefehl, this.myConnection);
             
             
-            Data_Adapter.InsertCommand = myConnection;
-            myConnection.CommandText = SQLBefehl;
-            try { myConnection.ExecuteNonQuery(); }
+            Data_Adapter.InsertCommand = command;
+            command.CommandText = SQLBefehl;
+            try { command.ExecuteNonQuery(); }
             catch (Exception ex) { dbfehler = "6004 " + ex.Message.ToString(); }
 
 
@@ -126,7 +126,7 @@ namespace directsync4i_DB24i_Test
         public void selectinto(string SQLBefehl, string extdb, string exttable, string adsuser, string adspassw, string kradatestring)
         {
             iDB2DataReader dr;
-            iDB2Command myConnection = new iDB2Command(SQLBefehl, this.myConnection);
+            iDB2Command command = new iDB2Command(SQLBefehl, this.myConnection);
             DataTable schematab = new DataTable();
             DataTable td = new DataTable();
             DataColumn newcol = new DataColumn();
@@ -157,7 +157,7 @@ namespace directsync4i_DB24i_Test
             int count;
             
             
-            dr = myConnection.ExecuteReader();
+            dr = command.ExecuteReader();
             if(!select_tabellenerstellung_schonDurchgeführt)
                 schematab = dr.GetSchemaTable();
             DBZaehler = 0;

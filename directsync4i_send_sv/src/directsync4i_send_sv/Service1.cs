@@ -20,8 +20,8 @@ namespace directsync4i_send_sv
         {
             worker = new Worker();
             // OnStart must return quickly, so the work runs on a separate thread.
-            Thread o = new Thread(new ThreadStart(worker.Run));
-            o.Start();
+            Thread workerThread = new Thread(new ThreadStart(worker.Run));
+            workerThread.Start();
         }
 
         protected override void OnStop()

@@ -7,18 +7,18 @@ namespace cwbx {
         /// Unadvises every sink still listed and releases the connection point.
         /// </summary>
         private void Finalize() {
-            Monitor.Enter((object)this);
+            Monitor.Enter(this);
             try {
                 if (m_ConnectionPoint != null) {
                     foreach (IcwbxDatabaseDownloadRequestEvents_SinkHelper sinkHelper in m_aEventSinkHelpers) {
                         m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                     }
-                    Marshal.ReleaseComObject((object)m_ConnectionPoint);
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
                     m_ConnectionPoint = null;
                     m_aEventSinkHelpers = null;
                 }
             } finally {
-                Monitor.Exit((object)this);
+                Monitor.Exit(this);
             }
         }
     }
@@ -28,18 +28,18 @@ namespace cwbx {
         /// Unadvises every sink still listed and releases the connection point.
         /// </summary>
         private void Finalize() {
-            Monitor.Enter((object)this);
+            Monitor.Enter(this);
             try {
                 if (m_ConnectionPoint != null) {
                     foreach (IcwbxDatabaseUploadRequestEvents_SinkHelper sinkHelper in m_aEventSinkHelpers) {
                         m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                     }
-                    Marshal.ReleaseComObject((object)m_ConnectionPoint);
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
                     m_ConnectionPoint = null;
                     m_aEventSinkHelpers = null;
                 }
             } finally {
-                Monitor.Exit((object)this);
+                Monitor.Exit(this);
             }
         }
     }

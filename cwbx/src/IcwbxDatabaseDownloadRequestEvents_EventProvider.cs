@@ -19,36 +19,31 @@ namespace cwbx {
         /// next add calls this again.
         /// </summary>
         private void Init() {
-            IConnectionPoint connectionPoint = null;
-            Guid riid = new Guid(new byte[] { (byte)164, (byte)26, (byte)221, (byte)53, (byte)171, (byte)12, (byte)211, (byte)17, 
-                (byte)131, (byte)146, (byte)196, (byte)204, (byte)102, (byte)120, (byte)242, (byte)52 });
-            m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            Guid riid = typeof(IcwbxDatabaseDownloadRequestEvents).GUID;
+            m_ConnectionPointContainer.FindConnectionPoint(ref riid, out m_ConnectionPoint);
             m_aEventSinkHelpers = new ArrayList();
         }
         public event IcwbxDatabaseDownloadRequestEvents_DownloadCompleteEventHandler DownloadComplete {
             add {
                 // One lock on this instance guards the list and connection point shared by both
                 // events.
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try {
                     if (m_ConnectionPoint == null) {
                         Init();
                     }
                     IcwbxDatabaseDownloadRequestEvents_SinkHelper sinkHelper = new IcwbxDatabaseDownloadRequestEvents_SinkHelper();
-                    int cookie = 0;
                     // The sink is only added to the list once Advise has returned a cookie; a
                     // throwing Advise leaves the list unchanged.
-                    m_ConnectionPoint.Advise((object)(IcwbxDatabaseDownloadRequestEvents_SinkHelper)sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_DownloadCompleteDelegate = value;
-                    m_aEventSinkHelpers.Add((object)(IcwbxDatabaseDownloadRequestEvents_SinkHelper)sinkHelper);
+                    m_aEventSinkHelpers.Add(sinkHelper);
                 } finally {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try {
                     // With a null list nothing is advised, so removing a handler is a no-op.
                     if (m_aEventSinkHelpers != null) {
@@ -62,7 +57,7 @@ namespace cwbx {
                                     m_aEventSinkHelpers[index];
                                 // First sink whose delegate equals the handler wins; one remove
                                 // detaches one add. Sinks of StatusChanged are passed over.
-                                if (sinkHelper.m_DownloadCompleteDelegate != null && ((sinkHelper.m_DownloadCompleteDelegate.Equals((object)value))? 1: 0) != 0) {
+                                if (sinkHelper.m_DownloadCompleteDelegate != null && sinkHelper.m_DownloadCompleteDelegate.Equals(value)) {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                                     if (1 < count) {
@@ -70,9 +65,9 @@ namespace cwbx {
                                     }
                                     // No sinks left: release the connection point and clear the
                                     // list so a later add re-initialises.
-                                    Marshal.ReleaseComObject((object)m_ConnectionPoint);
-                                    m_ConnectionPoint = (IConnectionPoint)null;
-                                    m_aEventSinkHelpers = (ArrayList)null;
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
                                     break;
                                 }
                                 index++;
@@ -81,7 +76,7 @@ namespace cwbx {
                         }
                     }
                 } finally {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -91,23 +86,21 @@ namespace cwbx {
         /// </summary>
         public event IcwbxDatabaseDownloadRequestEvents_StatusChangedEventHandler StatusChanged {
             add {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try {
                     if (m_ConnectionPoint == null) {
                         Init();
                     }
                     IcwbxDatabaseDownloadRequestEvents_SinkHelper sinkHelper = new IcwbxDatabaseDownloadRequestEvents_SinkHelper();
-                    int cookie = 0;
-                    m_ConnectionPoint.Advise((object)(IcwbxDatabaseDownloadRequestEvents_SinkHelper)sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_StatusChangedDelegate = value;
-                    m_aEventSinkHelpers.Add((object)(IcwbxDatabaseDownloadRequestEvents_SinkHelper)sinkHelper);
+                    m_aEventSinkHelpers.Add(sinkHelper);
                 } finally {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try {
                     if (m_aEventSinkHelpers != null) {
                         int count = m_aEventSinkHelpers.Count;
@@ -116,15 +109,15 @@ namespace cwbx {
                             do {
                                 IcwbxDatabaseDownloadRequestEvents_SinkHelper sinkHelper = (IcwbxDatabaseDownloadRequestEvents_SinkHelper)
                                     m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_StatusChangedDelegate != null && ((sinkHelper.m_StatusChangedDelegate.Equals((object)value))? 1: 0) != 0) {
+                                if (sinkHelper.m_StatusChangedDelegate != null && sinkHelper.m_StatusChangedDelegate.Equals(value)) {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                                     if (1 < count) {
                                         break;
                                     }
-                                    Marshal.ReleaseComObject((object)m_ConnectionPoint);
-                                    m_ConnectionPoint = (IConnectionPoint)null;
-                                    m_aEventSinkHelpers = (ArrayList)null;
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
                                     break;
                                 }
                                 index++;
@@ -132,7 +125,7 @@ namespace cwbx {
                         }
                     }
                 } finally {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -144,7 +137,7 @@ namespace cwbx {
         }
         public void Dispose() {
             Finalize();
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
     }
 }

@@ -19,37 +19,31 @@ namespace cwbx {
         /// since remove nulls both fields.
         /// </summary>
         private void Init() {
-            IConnectionPoint connectionPoint = null;
-            Guid riid = new 
-                Guid(new byte[] { (byte)167, (byte)26, (byte)221, (byte)53, (byte)171, (byte)12, (byte)211, (byte)17, (byte)131, 
-                (byte)146, (byte)196, (byte)204, (byte)102, (byte)120, (byte)242, (byte)52 });
-            m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+            Guid riid = typeof(IcwbxDatabaseUploadRequestEvents).GUID;
+            m_ConnectionPointContainer.FindConnectionPoint(ref riid, out m_ConnectionPoint);
             m_aEventSinkHelpers = new ArrayList();
         }
         public event IcwbxDatabaseUploadRequestEvents_StatusChangedEventHandler StatusChanged {
             add {
                 // Locks on this instance: add and remove of both events share one sink list and
                 // one connection point.
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try {
                     if (m_ConnectionPoint == null) {
                         Init();
                     }
                     IcwbxDatabaseUploadRequestEvents_SinkHelper sinkHelper = new IcwbxDatabaseUploadRequestEvents_SinkHelper();
-                    int cookie = 0;
                     // Advise comes before the sink is listed, so if Advise throws, no entry exists
                     // whose cookie remove could try to unadvise.
-                    m_ConnectionPoint.Advise((object)(IcwbxDatabaseUploadRequestEvents_SinkHelper)sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_StatusChangedDelegate = value;
-                    m_aEventSinkHelpers.Add((object)(IcwbxDatabaseUploadRequestEvents_SinkHelper)sinkHelper);
+                    m_aEventSinkHelpers.Add(sinkHelper);
                 } finally {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try {
                     // A null list means nothing was advised yet or the last sink was removed;
                     // removing a handler then does nothing.
@@ -65,7 +59,7 @@ namespace cwbx {
                                 // Matches by delegate equality and removes only the first match,
                                 // so a handler added twice needs two removes. Sinks carrying the
                                 // other event's delegate are skipped.
-                                if (sinkHelper.m_StatusChangedDelegate != null && ((sinkHelper.m_StatusChangedDelegate.Equals((object)value))? 1: 0) != 0) {
+                                if (sinkHelper.m_StatusChangedDelegate != null && sinkHelper.m_StatusChangedDelegate.Equals(value)) {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                                     if (1 < count) {
@@ -73,9 +67,9 @@ namespace cwbx {
                                     }
                                     // This was the only sink: release the connection point and
                                     // drop the list, so the next add runs Init again.
-                                    Marshal.ReleaseComObject((object)m_ConnectionPoint);
-                                    m_ConnectionPoint = (IConnectionPoint)null;
-                                    m_aEventSinkHelpers = (ArrayList)null;
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
                                     break;
                                 }
                                 index++;
@@ -83,7 +77,7 @@ namespace cwbx {
                         }
                     }
                 } finally {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -93,23 +87,21 @@ namespace cwbx {
         /// </summary>
         public event IcwbxDatabaseUploadRequestEvents_UploadCompleteEventHandler UploadComplete {
             add {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try {
                     if (m_ConnectionPoint == null) {
                         Init();
                     }
                     IcwbxDatabaseUploadRequestEvents_SinkHelper sinkHelper = new IcwbxDatabaseUploadRequestEvents_SinkHelper();
-                    int cookie = 0;
-                    m_ConnectionPoint.Advise((object)(IcwbxDatabaseUploadRequestEvents_SinkHelper)sinkHelper, out cookie);
-                    sinkHelper.m_dwCookie = cookie;
+                    m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_UploadCompleteDelegate = value;
-                    m_aEventSinkHelpers.Add((object)(IcwbxDatabaseUploadRequestEvents_SinkHelper)sinkHelper);
+                    m_aEventSinkHelpers.Add(sinkHelper);
                 } finally {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
             remove {
-                Monitor.Enter((object)this);
+                Monitor.Enter(this);
                 try {
                     if (m_aEventSinkHelpers != null) {
                         int count = m_aEventSinkHelpers.Count;
@@ -118,15 +110,15 @@ namespace cwbx {
                             do {
                                 IcwbxDatabaseUploadRequestEvents_SinkHelper sinkHelper = (IcwbxDatabaseUploadRequestEvents_SinkHelper)
                                     m_aEventSinkHelpers[index];
-                                if (sinkHelper.m_UploadCompleteDelegate != null && ((sinkHelper.m_UploadCompleteDelegate.Equals((object)value))? 1: 0) != 0) {
+                                if (sinkHelper.m_UploadCompleteDelegate != null && sinkHelper.m_UploadCompleteDelegate.Equals(value)) {
                                     m_aEventSinkHelpers.RemoveAt(index);
                                     m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                                     if (1 < count) {
                                         break;
                                     }
-                                    Marshal.ReleaseComObject((object)m_ConnectionPoint);
-                                    m_ConnectionPoint = (IConnectionPoint)null;
-                                    m_aEventSinkHelpers = (ArrayList)null;
+                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    m_ConnectionPoint = null;
+                                    m_aEventSinkHelpers = null;
                                     break;
                                 }
                                 index++;
@@ -134,7 +126,7 @@ namespace cwbx {
                         }
                     }
                 } finally {
-                    Monitor.Exit((object)this);
+                    Monitor.Exit(this);
                 }
             }
         }
@@ -147,7 +139,7 @@ namespace cwbx {
         }
         public void Dispose() {
             Finalize();
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
     }
 }

@@ -141,8 +141,7 @@ namespace Gartania
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string connectionString = this.connString;
-                return connectionString;
+                return this.connString;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -172,8 +171,7 @@ namespace Gartania
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                IDbConnection connection = this.db2Connection;
-                return connection;
+                return this.db2Connection;
             }
         }
 
@@ -196,8 +194,7 @@ namespace Gartania
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                IDbCommand command = this.dbCommand;
-                return command;
+                return this.dbCommand;
             }
         }
 

@@ -88,7 +88,6 @@ namespace Gartania
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ReceiveDtaQ()
         {
-            int num = 1;
             var result = "";
             this.queueKey = result;
             this.queueData = "";
@@ -98,7 +97,7 @@ namespace Gartania
                 this.dataQueue.Key = result;
                 // Receive writes the key into result; an empty result means no entry or an empty
                 // key.
-                this.dataQueue.Receive(num, ref result, ref this.queueData);
+                this.dataQueue.Receive(1, ref result, ref this.queueData);
             }
             catch (Exception ex)
             {
@@ -110,7 +109,6 @@ namespace Gartania
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ReceiveDtaQ(int _waitTime)
         {
-            int num = 1;
             var result = "";
             this.queueKey = result;
             this.queueData = "";
@@ -119,7 +117,7 @@ namespace Gartania
                 this.dataQueue.IsReadOnly = false;
                 this.dataQueue.Key = result;
                 // Same as ReceiveDtaQ but with a key length of 45 and a wait of _waitTime.
-                this.dataQueue.Receive(num, ref result, ref this.queueData, 45, _waitTime);
+                this.dataQueue.Receive(1, ref result, ref this.queueData, 45, _waitTime);
             }
             catch (Exception ex)
             {

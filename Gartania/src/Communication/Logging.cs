@@ -25,7 +25,7 @@ namespace Gartania.Communication
                     dateTime = DateTime.Now.ToString("yyyyMMdd") + "_" + fileCounter;
                     this.logFile = new FileInfo(dateTime + ".log");
                 }
-                while (this.logFile.Exists != false);
+                while (this.logFile.Exists);
             }
             // Only the name is kept here; the file is created when Open() runs.
             this.logFileName = dateTime + ".log";
@@ -55,8 +55,7 @@ namespace Gartania.Communication
                 // and no file of that date yet.
                 if (dateTime != Filename && File.Exists(Path + "temp.log") && !File.Exists(Path + Filename + ".log"))
                 {
-                    string text = Path + Filename + ".log";
-                    File.Move(Path + "temp.log", text);
+                    File.Move(Path + "temp.log", Path + Filename + ".log");
                     this.logFile = new FileInfo(Path + dateTime + ".log");
                 }
                 // Writing always goes to temp.log, appended, whatever the branch above did.
@@ -118,8 +117,7 @@ namespace Gartania.Communication
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                int NumberOfEntries = 0;
-                return NumberOfEntries;
+                return 0;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set

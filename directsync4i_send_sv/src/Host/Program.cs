@@ -7,13 +7,11 @@ namespace Host
     {
         private static void Main()
         {
-            ServiceBase[] o;
-            ServiceBase[] s = new ServiceBase[1];
-            s[0] = new Service1();
-            o = s;
+            ServiceBase[] servicesToRun = new ServiceBase[1];
+            servicesToRun[0] = new Service1();
             // Blocks until every service in the array has stopped. It works only when the service
             // control manager starts the process.
-            ServiceBase.Run(o);
+            ServiceBase.Run(servicesToRun);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Data.OleDb;
 using IBM.Data.DB2.iSeries;
 using System.Data;
-using System.Runtime.CompilerServices;
 
 namespace Gartania
 {
@@ -12,7 +11,6 @@ namespace Gartania
     /// </summary>
     public class DB2i5
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Open(string ZielIP, string epuser, string epkennwort, string Servicename)
         {
             // One fixed address gets a built-in connection string; the user, password and service
@@ -90,7 +88,6 @@ namespace Gartania
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Run(string SQLBefehl)
         {
             // Each call replaces the stored command; exceptions propagate to the caller.
@@ -98,7 +95,6 @@ namespace Gartania
             this.dbCommand.ExecuteNonQuery();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public IDataReader ExecuteReader(string SQLBefehl)
         {
             this.dbCommand = new IBM.Data.DB2.iSeries.iDB2Command(SQLBefehl, this.db2Connection);
@@ -107,7 +103,6 @@ namespace Gartania
             return this.reader;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void select(string SQLBefehl, DataSet db_dataset)
         {
             try
@@ -126,7 +121,6 @@ namespace Gartania
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Close()
         {
             // Throws if Open was never called, since db2Connection is then null.
@@ -138,18 +132,15 @@ namespace Gartania
         /// </summary>
         public string ConnectionString
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.connString;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DB2i5()
         {
         }
@@ -168,7 +159,6 @@ namespace Gartania
 
         public IDbConnection Connection
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.db2Connection;
@@ -177,12 +167,10 @@ namespace Gartania
 
         public IDataReader DataReader
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.reader;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.reader = value;
@@ -191,7 +179,6 @@ namespace Gartania
 
         public IDbCommand Command
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.dbCommand;
@@ -200,12 +187,10 @@ namespace Gartania
 
         public string DBFehler
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.errorText;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.errorText = value;

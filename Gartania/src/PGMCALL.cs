@@ -2,7 +2,6 @@ using System;
 using System.Data.OleDb;
 using IBM.Data.DB2.iSeries;
 using System.Data;
-using System.Runtime.CompilerServices;
 
 namespace Gartania
 {
@@ -11,7 +10,6 @@ namespace Gartania
     /// </summary>
     public class PGMCALL
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string openiconnection(string systemi, string iuser, string ipassw)
         {
             string result;
@@ -33,7 +31,6 @@ namespace Gartania
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string RetrieveDataArea(string systemi, string lib, string dtaara, string iuser, string ipassw, string clpgm, string inhalt)
         {
             string result;
@@ -91,7 +88,6 @@ namespace Gartania
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void closeDB2()
         {
             connection.Close();

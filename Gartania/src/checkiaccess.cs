@@ -2,7 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Reflection;
 using IBM.Data.DB2.iSeries;
-using System.Runtime.CompilerServices;
 
 namespace Gartania
 {
@@ -12,7 +11,6 @@ namespace Gartania
     /// </summary>
     public class checkiaccess
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool checki5adonet()
         {
             try
@@ -27,13 +25,11 @@ namespace Gartania
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool Is64BitSystem()
         {
             return Environment.Is64BitOperatingSystem;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string checki5version()
         {
             string result = "";

@@ -2,7 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.IO;
 using cwbx;
-using System.Runtime.CompilerServices;
 
 namespace Gartania
 {
@@ -12,7 +11,6 @@ namespace Gartania
     /// </summary>
     public class processDTAQ
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string openzielDTAQconnection(string zielip, string zieluser, string zielpassw, string dqname, string dqlib)
         {
             this.as400System = new cwbx.AS400System();
@@ -50,7 +48,6 @@ namespace Gartania
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string pingDTAQ(string dqInhalt)
         {
             var result = "";
@@ -85,7 +82,6 @@ namespace Gartania
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string ReceiveDtaQ()
         {
             var result = "";
@@ -106,7 +102,6 @@ namespace Gartania
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string ReceiveDtaQ(int _waitTime)
         {
             var result = "";
@@ -126,7 +121,6 @@ namespace Gartania
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string SendDtaQ(string DtaQInhalt)
         {
             var result = "";
@@ -145,7 +139,6 @@ namespace Gartania
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string RunCommand(string Command)
         {
             // Always returns an empty string; a failing command throws to the caller.
@@ -156,7 +149,6 @@ namespace Gartania
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void signoffquell()
         {
             // Only the data-queue service is disconnected.

@@ -1,7 +1,5 @@
 namespace directsync4i_config
 {
-    using System.Runtime.CompilerServices;
-
     /// <summary>
     /// Settings for the i2i side. It holds source, target and DB2 credentials plus restart and
     /// cleanup schedules.
@@ -9,18 +7,15 @@ namespace directsync4i_config
     public class config_i2i
     {
         // Methods
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public config_i2i()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Lieskonfig()
         {
             Konfigdatei.Lesen(this);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Schreibkonfig()
         {
             Konfigdatei.Schreiben(this);

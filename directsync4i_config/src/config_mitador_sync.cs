@@ -1,7 +1,6 @@
 namespace directsync4i_config
 {
     using System;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Settings for the database sync side. Every field starts at the CLR default until a value is
@@ -10,18 +9,15 @@ namespace directsync4i_config
     public class config_mitador_sync
     {
         // Methods
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public config_mitador_sync()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Lieskonfig()
         {
             Konfigdatei.Lesen(this);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Schreibkonfig()
         {
             Konfigdatei.Schreiben(this);

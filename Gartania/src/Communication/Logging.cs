@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace Gartania.Communication
 {
@@ -10,7 +9,6 @@ namespace Gartania.Communication
     /// </summary>
     public class Logging : ILogInterface
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Logging()
         {
             // A file name like 20240131.log; if it exists, suffixes _1, _2 and so on are tried
@@ -31,7 +29,6 @@ namespace Gartania.Communication
             this.logFileName = dateTime + ".log";
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Open()
         {
             // Any failure is swallowed, leaving writer null so later Add calls fail silently too.
@@ -44,7 +41,6 @@ namespace Gartania.Communication
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Open(string Path, string Filename)
         {
             try
@@ -67,7 +63,6 @@ namespace Gartania.Communication
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Add(string LogText)
         {
             try
@@ -83,7 +78,6 @@ namespace Gartania.Communication
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Close()
         {
             try
@@ -95,7 +89,6 @@ namespace Gartania.Communication
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Delete()
         {
             this.logFile.Delete();
@@ -114,12 +107,10 @@ namespace Gartania.Communication
         /// </summary>
         public int NumberOfEntries
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return 0;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
             }

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.ServiceProcess;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using Npgsql;
 using System.IO;
@@ -47,7 +46,6 @@ namespace Worker
         private bool flag14;
         private bool flag15;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Run()
         {
             // runs until Stop is called
@@ -58,53 +56,43 @@ namespace Worker
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Stop()
         {
             running = false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadSettings()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetState(bool enabled)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CheckConnection()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void LogMessage(string message)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ProcessFile(string path)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessRange(decimal start, decimal end)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessRangeAlternate(decimal start, decimal end)
         {
         }
      
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleConnection(DB2i5 connection)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Cleanup()
         {
         }
@@ -122,7 +110,6 @@ namespace directsync4i_Restart_SV
         private ServiceInstaller serviceInstaller;
         private ServiceProcessInstaller serviceProcessInstaller;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Install() 
         {
             serviceProcessInstaller = new ServiceProcessInstaller();
@@ -147,14 +134,12 @@ namespace directsync4i_Restart_SV
         private Worker.SyncWorker worker;
         private IContainer components;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Service1()
         {
             components = null;
             InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnStart(string[] args)
         {
             // Run gets its own thread so OnStart returns promptly, because the service control
@@ -166,7 +151,6 @@ namespace directsync4i_Restart_SV
             workerThread.Start();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnStop()
         {
             // worker is still null if OnStart never ran or failed before assigning it.
@@ -176,7 +160,6 @@ namespace directsync4i_Restart_SV
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             // Components are disposed only on an explicit Dispose, not from a finalizer.
@@ -187,7 +170,6 @@ namespace directsync4i_Restart_SV
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             components = new Container();
@@ -199,7 +181,6 @@ namespace ServiceHost
 {
      static class ServiceProgram
      {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Main()
         {
             ServiceBase[] servicesToRun = new ServiceBase[]
@@ -220,17 +201,14 @@ namespace Logging
         private StreamWriter writer;
         private FileInfo file;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FileLogger(string path)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void WriteLine(string text)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Flush()
         {
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Data;
 using Npgsql;
 
@@ -21,71 +20,54 @@ namespace directsync4i_Restart_SV
 
         public string ConnectionString
         {
-            // NoInlining keeps this accessor as its own call and stack frame instead of letting
-            // the JIT fold it into the caller. Every member in these classes carries the same
-            // attribute.
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
     return default(string); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set {}
         }
 
         public IDbConnection Connection
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
     return default(IDbConnection); }
         }
 
         public IDataReader DataReader
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
     return default(IDataReader); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set {}
         }
         public IDbCommand Command
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
     return default(IDbCommand); }
         }
         public string DBFehler
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
     return default(string); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set {}
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Open(string ZielIP, string epuser, string epkennwort, string Servicename)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Run(String SQLBefehl)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void deletetrgbuffer(String SQLBefehl)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public IDataReader ExecuteReader(String SQLBefehl)
         {
     return default(IDataReader); }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void select(String SQLBefehl, System.Data.DataSet db_dataset)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Close()
         {
         }
@@ -109,25 +91,21 @@ namespace directsync4i_Restart_SV
         public int anzahldatensaetze;
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void openDB2()
         {
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void closeDB2()
         {
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual String MarkAsProcessed(String Zeitstempel, String processed)
         {
     return default(String); }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual  void connectioncheck()
         {
         }
@@ -143,7 +121,6 @@ namespace directsync4i_Restart_SV
     {
         private directsync4i_db.PostGresDB postGre;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public PostGreHandler(String db2server, String db2user, String db2password) 
         {
             postGre = new directsync4i_db.PostGresDB();
@@ -151,14 +128,12 @@ namespace directsync4i_Restart_SV
             _db2user = db2user;
             _db2password = db2password;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override void openDB2()
         {
             postGre.Open(_db2server, _db2user, _db2password, "directsync");
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override void closeDB2()
         {
             postGre.Close();
@@ -169,7 +144,6 @@ namespace directsync4i_Restart_SV
         /// Writes the utilisation row; returns the error text, "" where there is none, and leaves
         /// it in DBFehler.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override String MarkAsProcessed(String Zeitstempel, String processed)
         {
             // The values go in as parameters, so a quote inside them cannot end the SQL literal;
@@ -190,7 +164,6 @@ namespace directsync4i_Restart_SV
         }
      
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override  void connectioncheck()
         {
         }

@@ -43,10 +43,6 @@ namespace directsync4i_db
             database.Open(dbServer, dbUser, dbPassword, "directsync");
         }//openDB2
 
-        /// <summary>
-        /// Throws NullReferenceException if openDB2 was never called, because Close reads the
-        /// connection state without a null check.
-        /// </summary>
         public void closeDB2()
         {
             //close database
